@@ -1,6 +1,6 @@
-using ObveZo.Helpers;
-using ObveZo.Properties;
-using ObveZo.Structures;
+using DraviTroWriteParameters.Helpers;
+using DraviTroWriteParameters.Properties;
+using DraviTroWriteParameters.Structures;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
