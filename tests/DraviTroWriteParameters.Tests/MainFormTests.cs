@@ -10,7 +10,7 @@ namespace DraviTroWriteParameters.Tests
         [Fact]
         public void Start_ShowsTheLoadingScreenWhileScanning_ThenTheOtherScreens()
         {
-            Ui.WriteDevices("c21005.Mode=1");
+            Ui.Prepare("c21005.Mode=1");
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             using (MainForm form = new MainForm())
             {

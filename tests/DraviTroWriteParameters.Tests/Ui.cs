@@ -6,6 +6,7 @@ namespace DraviTroWriteParameters.Tests
     using System.Threading;
     using System.Windows.Forms;
     using DraviTroWriteParameters.Screens;
+    using ObveZo.Screens;
     using Xunit;
 
     /// <summary>
@@ -14,10 +15,16 @@ namespace DraviTroWriteParameters.Tests
     internal static class Ui
     {
         /// <summary>
-        /// Writes the stand-in server's devices.txt into the program's folder.
+        /// Removes the backups that earlier tests saved in the program's folder, and writes the
+        /// stand-in server's devices.txt there.
         /// </summary>
-        internal static void WriteDevices(params string[] lines)
+        internal static void Prepare(params string[] lines)
         {
+            foreach (string backup in Directory.GetFiles(Application.StartupPath, "BAC_*.xml"))
+            {
+                File.Delete(backup);
+            }
+
             File.WriteAllLines(Path.Combine(Application.StartupPath, "devices.txt"), lines);
         }
 
@@ -55,6 +62,43 @@ namespace DraviTroWriteParameters.Tests
             form.Show();
             PumpUntil(() => ended);
             return form;
+        }
+
+        /// <summary>
+        /// Clicks Backup and waits until the read has ended.
+        /// </summary>
+        internal static SaveScreen Backup(MainForm form)
+        {
+            SaveScreen saveScreen = Find<SaveScreen>(form, "saveScreen");
+            bool ended = false;
+            saveScreen.ReadEnded += () => ended = true;
+            Find<Button>(form, "buttonBackup").PerformClick();
+            PumpUntil(() => ended);
+            return saveScreen;
+        }
+
+        /// <summary>
+        /// Types the backup file's path, clicks Restore and waits until the write has ended.
+        /// </summary>
+        internal static RestoreScreen Restore(MainForm form, string backupPath)
+        {
+            RestoreScreen restoreScreen = Find<RestoreScreen>(form, "restoreScreen");
+            bool ended = false;
+            restoreScreen.WriteEnded += () => ended = true;
+            Find<TextBox>(restoreScreen, "textBoxFilePath").Text = backupPath;
+            Find<Button>(form, "buttonRestore").PerformClick();
+            PumpUntil(() => ended);
+            return restoreScreen;
+        }
+
+        /// <summary>
+        /// Writes text to a new temporary file and gives its path.
+        /// </summary>
+        internal static string TempFile(string text)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, text);
+            return path;
         }
     }
 }
