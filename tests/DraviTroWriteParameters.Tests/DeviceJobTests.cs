@@ -78,7 +78,7 @@ namespace DraviTroWriteParameters.Tests
         public void Backup_ReadsTheInputFilesNamesInChunks_AndSavesTheirValues()
         {
             Ui.Prepare("c21005.Temperature=21.5", "c21005.Setpoint=22", "c21005.Mode=1", "c21006.Mode=2");
-            string input = Ui.TempFile("<variables><name>c21005.Mode</name><name>c21005.Temperature</name><name>c21005.Setpoint</name></variables>");
+            string input = Ui.TestFile("<variables><name>c21005.Mode</name><name>c21005.Temperature</name><name>c21005.Setpoint</name></variables>");
             using (MainForm form = Ui.Start())
             {
                 SaveScreen saveScreen = Ui.Find<SaveScreen>(form, "saveScreen");
@@ -118,7 +118,7 @@ namespace DraviTroWriteParameters.Tests
         public void Restore_WritesTheBackupsValuesInChunks()
         {
             Ui.Prepare("c21005.Setpoint=22", "c21005.Mode=1", "c21006.Mode=2");
-            string backup = Ui.TempFile("<variables><name>c21005.Setpoint</name><value>23.5</value><name>c21005.Mode</name><value>3</value></variables>");
+            string backup = Ui.TestFile("<variables><name>c21005.Setpoint</name><value>23.5</value><name>c21005.Mode</name><value>3</value></variables>");
             using (MainForm form = Ui.Start())
             {
                 Ui.Find<RestoreScreen>(form, "restoreScreen").Segmentation = 1;
@@ -137,7 +137,7 @@ namespace DraviTroWriteParameters.Tests
         public void ANADNoControllerHolds_EndsBackupAndRestoreInvalid_AndSavesNothing()
         {
             Ui.Prepare("c21005.Mode=1");
-            string backup = Ui.TempFile("<variables><name>c999.Mode</name><value>1</value></variables>");
+            string backup = Ui.TestFile("<variables><name>c999.Mode</name><value>1</value></variables>");
             using (MainForm form = Ui.Start())
             {
                 Ui.Find<TextBox>(form, "textBoxManualNAD").Text = "999";
@@ -162,7 +162,7 @@ namespace DraviTroWriteParameters.Tests
             using (MainForm form = Ui.Start())
             {
                 SaveScreen saveScreen = Ui.Find<SaveScreen>(form, "saveScreen");
-                Ui.Find<TextBox>(form, "textBoxInputFilePath").Text = Ui.TempFile(input);
+                Ui.Find<TextBox>(form, "textBoxInputFilePath").Text = Ui.TestFile(input);
 
                 Ui.Backup(form);
 
@@ -180,7 +180,7 @@ namespace DraviTroWriteParameters.Tests
             Ui.Prepare("c21005.Mode=1", "c21005.Setpoint=22");
             using (MainForm form = Ui.Start())
             {
-                RestoreScreen restoreScreen = Ui.Restore(form, Ui.TempFile(backup));
+                RestoreScreen restoreScreen = Ui.Restore(form, Ui.TestFile(backup));
 
                 Assert.False(restoreScreen.WriteValid);
                 Assert.Equal(message, Ui.Find<Label>(form, "labelProgressBarRestore").Text);
@@ -193,7 +193,7 @@ namespace DraviTroWriteParameters.Tests
         {
             // A server found first on PATH that lists controller 21005 twice and answers every
             // read or write with broken XML.
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string folder = Path.Combine(Application.StartupPath, "broken-server");
             Directory.CreateDirectory(folder);
             string server = Path.Combine(folder, "DravitroComServer.exe");
             File.WriteAllText(server, "#!/bin/sh\ncase \"$*\" in *\"/scan\"*) echo '<r><item>21005</item><item>21005</item></r>' ;; *) echo '<r><value>' ;; esac\n");
@@ -207,7 +207,7 @@ namespace DraviTroWriteParameters.Tests
                     Assert.Single(Ui.Find<ListBox>(form, "listBoxFoundDevices").Items);
 
                     SaveScreen saveScreen = Ui.Backup(form);
-                    RestoreScreen restoreScreen = Ui.Restore(form, Ui.TempFile("<variables><name>c21005.Mode</name><value>2</value></variables>"));
+                    RestoreScreen restoreScreen = Ui.Restore(form, Ui.TestFile("<variables><name>c21005.Mode</name><value>2</value></variables>"));
 
                     Assert.False(saveScreen.ReadValid);
                     Assert.Equal("Error in received XML...", Ui.Find<Label>(form, "labelProgressBarBackup").Text);

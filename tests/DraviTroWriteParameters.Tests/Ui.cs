@@ -92,11 +92,11 @@ namespace DraviTroWriteParameters.Tests
         }
 
         /// <summary>
-        /// Writes text to a new temporary file and gives its path.
+        /// Writes a test's input or backup file into the program's folder and gives its path.
         /// </summary>
-        internal static string TempFile(string text)
+        internal static string TestFile(string text)
         {
-            string path = Path.GetTempFileName();
+            string path = Path.Combine(Application.StartupPath, "test-file.xml");
             File.WriteAllText(path, text);
             return path;
         }
