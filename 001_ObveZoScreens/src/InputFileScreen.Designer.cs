@@ -41,7 +41,6 @@ namespace ObveZo.Screens
             this.textBoxInputFilePath.BackColor = System.Drawing.Color.White;
             this.textBoxInputFilePath.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.textBoxInputFilePath.Location = new System.Drawing.Point(22, 32);
-            this.textBoxInputFilePath.MaxLength = 6;
             this.textBoxInputFilePath.Name = "textBoxInputFilePath";
             this.textBoxInputFilePath.Size = new System.Drawing.Size(206, 20);
             this.textBoxInputFilePath.TabIndex = 19;

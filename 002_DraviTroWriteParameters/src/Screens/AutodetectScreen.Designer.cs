@@ -59,6 +59,7 @@ namespace DraviTroWriteParameters.Screens
             this.textBoxManualNAD.TabIndex = 18;
             this.textBoxManualNAD.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.textBoxManualNAD.TextChanged += new System.EventHandler(this.TextBoxManualNAD_TextChanged);
+            this.textBoxManualNAD.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TextBoxManualNAD_KeyPress);
             // 
             // labelFoundDevices
             // 
