@@ -1,6 +1,5 @@
 namespace DraviTroWriteParameters.Tests
 {
-    using System.Threading;
     using System.Windows.Forms;
     using DraviTroWriteParameters.Screens;
     using Xunit;
@@ -11,29 +10,21 @@ namespace DraviTroWriteParameters.Tests
         public void Start_ShowsTheLoadingScreenWhileScanning_ThenTheOtherScreens()
         {
             Ui.Prepare("c21005.Mode=1");
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            using (MainForm form = new MainForm())
+            bool loadingShown = false, screensShown = true;
+            // Runs after the window's own Shown handler has started the scan.
+            MainForm shownForm = Ui.Start(form => form.Shown += (sender, e) =>
             {
-                LoadingScreen loadingScreen = Ui.Find<LoadingScreen>(form, "loadingScreen");
-                AutodetectScreen autodetectScreen = Ui.Find<AutodetectScreen>(form, "autodetectScreen");
-                bool loadingShown = false, screensShown = true, ended = false;
-                // Runs after the window's own Shown handler has started the scan.
-                form.Shown += (sender, e) =>
-                {
-                    loadingShown = loadingScreen.Visible;
-                    screensShown = autodetectScreen.Visible;
-                };
-                autodetectScreen.ScanEnded += () => ended = true;
-
-                form.Show();
-                Ui.PumpUntil(() => ended);
-
+                loadingShown = Ui.Find<LoadingScreen>(form, "loadingScreen").Visible;
+                screensShown = Ui.Find<AutodetectScreen>(form, "autodetectScreen").Visible;
+            });
+            using (shownForm)
+            {
                 Assert.True(loadingShown);
                 Assert.False(screensShown);
-                Assert.False(loadingScreen.Visible);
+                Assert.False(Ui.Find<LoadingScreen>(shownForm, "loadingScreen").Visible);
                 foreach (string name in new[] { "autodetectScreen", "inputFileScreen", "saveScreen", "restoreScreen", "buttonBackup", "buttonRestore" })
                 {
-                    Assert.True(Ui.Find<Control>(form, name).Visible, name);
+                    Assert.True(Ui.Find<Control>(shownForm, name).Visible, name);
                 }
             }
         }

@@ -53,10 +53,12 @@ namespace DraviTroWriteParameters.Tests
         /// <summary>
         /// Opens the main window and waits until its first scan has ended.
         /// </summary>
-        internal static MainForm Start()
+        /// <param name="beforeShow">What to do with the window before it is shown.</param>
+        internal static MainForm Start(Action<MainForm> beforeShow = null)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             MainForm form = new MainForm();
+            beforeShow?.Invoke(form);
             bool ended = false;
             Find<AutodetectScreen>(form, "autodetectScreen").ScanEnded += () => ended = true;
             form.Show();
