@@ -33,9 +33,8 @@ namespace DraviTroWriteParameters
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void MainForm_Shown(object sender, EventArgs e)
         {
+            // The designer shows the loading screen and hides the others until the scan ends.
             this.restoreScreen.SetDefaults();
-            this.panelScreens.Visible = false;
-            this.loadingScreen.Visible = true;
             this.autodetectScreen.ScanDevices();
         }
 
