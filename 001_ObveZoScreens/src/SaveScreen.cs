@@ -537,6 +537,13 @@ namespace ObveZo.Screens
         /// <param name="e"></param>
         private void Bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            /* A fault thrown inside the background work ends the read as failed */
+            if (e.Error != null)
+            {
+                ReadValid = false;
+                labelProgressBarBackup.Text = e.Error.Message;
+            }
+
             /* Show popup for errors when reading */
             if (!LastErrorAdditionalInfo.Equals("") || (ErrorData != null && ErrorData.Count != 0))
             {

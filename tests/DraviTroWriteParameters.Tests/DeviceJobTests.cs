@@ -221,5 +221,32 @@ namespace DraviTroWriteParameters.Tests
                 Environment.SetEnvironmentVariable("PATH", path);
             }
         }
+
+        [Fact]
+        public void AServerCallThatThrows_EndsBackupAndRestoreInvalid()
+        {
+            Ui.Prepare("c21005.Mode=1");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            using (MainForm form = Ui.Start())
+            {
+                // From here on no cmd.exe is on PATH, so each server call throws in the worker.
+                Environment.SetEnvironmentVariable("PATH", Path.Combine(Application.StartupPath, "no-shell"));
+                try
+                {
+                    SaveScreen saveScreen = Ui.Backup(form);
+                    RestoreScreen restoreScreen = Ui.Restore(form, Ui.TestFile("<variables><name>c21005.Mode</name><value>2</value></variables>"));
+
+                    Assert.False(saveScreen.ReadValid);
+                    Assert.Contains("cmd.exe", Ui.Find<Label>(form, "labelProgressBarBackup").Text);
+                    Assert.False(File.Exists(SavedFile(saveScreen)));
+                    Assert.False(restoreScreen.WriteValid);
+                    Assert.Contains("cmd.exe", Ui.Find<Label>(form, "labelProgressBarRestore").Text);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+            }
+        }
     }
 }

@@ -117,6 +117,7 @@ namespace DraviTroWriteParameters.Helpers
             // read to the end, so the builder is complete afterwards.
             process.WaitForExit();
             string data = DataFromProcess.ToString();
+            process.Dispose();
             return data;
         }
     }

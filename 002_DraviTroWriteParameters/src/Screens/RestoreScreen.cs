@@ -554,6 +554,14 @@ namespace DraviTroWriteParameters.Screens
         /// <param name="e">The <see cref="AsyncCompletedEventArgs"/> instance containing the event data.</param>
         private void Bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A fault thrown inside the background work ends the write as failed, with its
+            // message in the progress label.
+            if (e.Error != null)
+            {
+                WriteValid = false;
+                this.labelProgressBarRestore.Text = e.Error.Message;
+            }
+
             // additional info button
             if (!this.LastErrorAdditionalInfo.Equals(""))
             {
@@ -564,7 +572,8 @@ namespace DraviTroWriteParameters.Screens
                 // System.Windows.Forms being present: the type name, its PropertyGrid constructor,
                 // the Details and Message properties, and the cancelBtn and okBtn control names.
                 Type type = typeof(Form).Assembly.GetType(nameFullNameInternal);
-                Form form = (Form)Activator.CreateInstance(type, new PropertyGrid());
+                PropertyGrid propertyGrid = new PropertyGrid();
+                Form form = (Form)Activator.CreateInstance(type, propertyGrid);
 
                 form.Text = this.AppName;
                 type.GetProperty("Details").SetValue(form, this.LastErrorAdditionalInfo + " " + Environment.NewLine + " " + string.Join(Environment.NewLine, this.ErrorData), null);
@@ -609,6 +618,10 @@ namespace DraviTroWriteParameters.Screens
                     // button pressed
                     form.ShowDialog();
                 }
+
+                // The dialog is closed by now, so it and its owner grid are released.
+                form.Dispose();
+                propertyGrid.Dispose();
             }
 
             if (WriteValid)
