@@ -29,11 +29,11 @@ namespace ObveZo.Screens
             openFileDialogVariableInput.RestoreDirectory = true;
             openFileDialogVariableInput.Filter = "XML |*.xml";
             openFileDialogVariableInput.Title = "Open variable input file";
-            openFileDialogVariableInput.ShowDialog();
+            DialogResult dialogResult = openFileDialogVariableInput.ShowDialog();
 
-            // Only a path to an existing file is copied, so cancelling the dialog leaves the box
-            // unchanged.
-            if (File.Exists(openFileDialogVariableInput.FileName))
+            // Only a path to an existing file that the dialog returned with OK is copied, so
+            // cancelling the dialog leaves the box unchanged.
+            if (dialogResult == DialogResult.OK && File.Exists(openFileDialogVariableInput.FileName))
             {
                 textBoxInputFilePath.Text = openFileDialogVariableInput.FileName;
             }

@@ -215,6 +215,7 @@ namespace ObveZo.Screens
                 ReadValid = true;
                 LastReadError = "";
                 LastErrorAdditionalInfo = "";
+                ErrorData = null;
                 actProgress = 0;
                 bw.ReportProgress((int)actProgress, "Detecting available networks...");
                 List<IPAddress> networkIPs = AvailableNetworkAdaptersIP.GetNetworkAdaptersIP();
@@ -553,7 +554,8 @@ namespace ObveZo.Screens
                 // empty and the code throws.
                 string internalTypeName = "System.Windows.Forms.PropertyGridInternal.GridErrorDlg";
                 Type internalType = typeof(System.Windows.Forms.Form).Assembly.GetType(internalTypeName);
-                object instance = Activator.CreateInstance(internalType, new object[] { new PropertyGrid() });
+                PropertyGrid propertyGrid = new PropertyGrid();
+                object instance = Activator.CreateInstance(internalType, new object[] { propertyGrid });
                 Form form = (Form)instance;
                 form.Text = AppName;
                 internalType.GetProperty("Details").SetValue(instance, LastErrorAdditionalInfo + " " + Environment.NewLine + " " + String.Join(Environment.NewLine, ErrorData), null);
@@ -591,6 +593,10 @@ namespace ObveZo.Screens
                     /* Show message */
                     form.ShowDialog();
                 }
+
+                /* Release the closed dialog and its owner grid */
+                form.Dispose();
+                propertyGrid.Dispose();
             }
 
             /* Update caretaker infos */

@@ -677,12 +677,12 @@ namespace DraviTroWriteParameters.Screens
             openFileDialogBackup.RestoreDirectory = true;
             openFileDialogBackup.Filter = "XML |*.xml";
             openFileDialogBackup.Title = "Open backup file";
-            // The dialog result is not checked. On cancel, FileName keeps its previous value, and
-            // the existence test below decides whether the path box changes.
-            openFileDialogBackup.ShowDialog();
+            // On cancel, FileName keeps its previous value, so only a file chosen with OK that
+            // exists changes the path box.
+            DialogResult dialogResult = openFileDialogBackup.ShowDialog();
 
             //read the file and display it
-            if (System.IO.File.Exists(openFileDialogBackup.FileName))
+            if (dialogResult == DialogResult.OK && System.IO.File.Exists(openFileDialogBackup.FileName))
             {
                 textBoxFilePath.Text = openFileDialogBackup.FileName;
                 // Moves the caret to the end so the file name, rather than the start of a long
