@@ -43,7 +43,7 @@ namespace DraviTroWriteParameters.Helpers
     }
 
     /// <summary>
-    /// Deletes regirty key of DravitroComserver from system
+    /// Calls DravitroComServer and deletes its registry key
     /// </summary>
     public static class DravitroComServerCommunicator
     {
@@ -57,10 +57,10 @@ namespace DraviTroWriteParameters.Helpers
 
             RegistrySecurity registrySecurity = new RegistrySecurity();
 
-            string us = userDomainName + "\\" + userName;
+            string userAccount = userDomainName + "\\" + userName;
 
             RegistryAccessRule registryAccessRule = new RegistryAccessRule(
-                                                                            us,
+                                                                            userAccount,
                                                                             RegistryRights.QueryValues |
                                                                             RegistryRights.EnumerateSubKeys |
                                                                             RegistryRights.Notify |
@@ -72,11 +72,11 @@ namespace DraviTroWriteParameters.Helpers
 
             registrySecurity.AddAccessRule(registryAccessRule);
 
-            RegistryKey rgkLocalMachineSoftware = Registry.CurrentUser;
+            RegistryKey rgkCurrentUser = Registry.CurrentUser;
             // With false as the second argument a missing key is not an error, but the call still
             // throws if the key has subkeys of its own.
-            rgkLocalMachineSoftware.DeleteSubKey("SOFTWARE\\Calvito\\DravitroComServer", false);
-            rgkLocalMachineSoftware.Close();
+            rgkCurrentUser.DeleteSubKey("SOFTWARE\\Calvito\\DravitroComServer", false);
+            rgkCurrentUser.Close();
         }
 
         /// <summary>

@@ -229,7 +229,7 @@ namespace DraviTroWriteParameters.Screens
                 double progress = 0.0;
 
                 // store device nad
-                int deviceNmb = this.DeviceNAD;
+                int deviceNAD = this.DeviceNAD;
 
                 // generate timeout string
                 string timeoutString = Timeout != 0 ? string.Format("/t={0}", Timeout) : "";
@@ -252,7 +252,7 @@ namespace DraviTroWriteParameters.Screens
                 progress += 10.0;
 
                 // scan devices
-                bw.ReportProgress((int)progress, string.Format("Detecting device c{0}...",deviceNmb));
+                bw.ReportProgress((int)progress, string.Format("Detecting device c{0}...",deviceNAD));
                 // Every adapter address is scanned even after the target NAD shows up, because the
                 // lookup below runs only after all scans finish.
                 foreach (IPAddress ipAddress in ipAddressList)
@@ -322,7 +322,7 @@ namespace DraviTroWriteParameters.Screens
                 // text must match it character for character.
                 foreach(DravitroDevice device in DetectedDravitroDevices)
                 {
-                    if (device.DravitroNAD.Equals(deviceNmb.ToString()))
+                    if (device.DravitroNAD.Equals(deviceNAD.ToString()))
                     {
                         foundNAD = true;
                         // ErrorData is created only here, once the target was found.
@@ -333,7 +333,7 @@ namespace DraviTroWriteParameters.Screens
                         // start with the writing progress update
                         progress += 10.0;
                         // Finding the device adds another 10 percent, so writing starts at 20.
-                        bw.ReportProgress((int)progress, string.Format("Writing device c{0} data...", deviceNmb));
+                        bw.ReportProgress((int)progress, string.Format("Writing device c{0} data...", deviceNAD));
 
                         // parse xml file
                         try
@@ -424,7 +424,7 @@ namespace DraviTroWriteParameters.Screens
                                     // Progress is reported before the segment is sent, so the bar
                                     // shows a segment as started, not finished.
                                     progress += progressSegmentation;
-                                    bw.ReportProgress((int)progress, string.Format("Writing device c{0} data {1}/{2}...", deviceNmb, segmentCount, segmentedParameterName.Count));
+                                    bw.ReportProgress((int)progress, string.Format("Writing device c{0} data {1}/{2}...", deviceNAD, segmentCount, segmentedParameterName.Count));
 
                                     // build request string
                                     StringBuilder requestString = new StringBuilder();
@@ -468,8 +468,8 @@ namespace DraviTroWriteParameters.Screens
                                                 // afterwards whether to accept the result.
                                                 if (responseValue.InnerText.Equals("?"))
                                                 {
-                                                    LastErrorAdditionalInfo = string.Format("Error writing to c{0} at:", deviceNmb);
-                                                    LastWriteError = string.Format("Error writing to c{0}...", deviceNmb);
+                                                    LastErrorAdditionalInfo = string.Format("Error writing to c{0} at:", deviceNAD);
+                                                    LastWriteError = string.Format("Error writing to c{0}...", deviceNAD);
                                                     // The i-th response value is taken to belong to the
                                                     // i-th name of the current segment.
                                                     ErrorData.Add(segmentedParameterName[segmentCounter][i] + " -> Response was ?");
@@ -525,7 +525,7 @@ namespace DraviTroWriteParameters.Screens
                 {
                     // Also covers the case where no adapter or no device was found at all.
                     WriteValid = false;
-                    LastWriteError = string.Format("Device c{0} not detected...",deviceNmb);
+                    LastWriteError = string.Format("Device c{0} not detected...",deviceNAD);
                 }
                 
                 // update progress bar
@@ -540,7 +540,7 @@ namespace DraviTroWriteParameters.Screens
                 }
                 else
                 {
-                    bw.ReportProgress((int)progress, string.Format("Write c{0} done...",deviceNmb));
+                    bw.ReportProgress((int)progress, string.Format("Write c{0} done...",deviceNAD));
                 }
 
                 return;
@@ -566,12 +566,12 @@ namespace DraviTroWriteParameters.Screens
             if (!this.LastErrorAdditionalInfo.Equals(""))
             {
                 // create dialog
-                string nameFullNameInternal = "System.Windows.Forms.PropertyGridInternal.GridErrorDlg";
+                string internalTypeName = "System.Windows.Forms.PropertyGridInternal.GridErrorDlg";
                 // Builds the internal WinForms property-grid error dialog by reflection to get its
                 // Details expander. This depends on several internal parts of the loaded
                 // System.Windows.Forms being present: the type name, its PropertyGrid constructor,
                 // the Details and Message properties, and the cancelBtn and okBtn control names.
-                Type type = typeof(Form).Assembly.GetType(nameFullNameInternal);
+                Type type = typeof(Form).Assembly.GetType(internalTypeName);
                 PropertyGrid propertyGrid = new PropertyGrid();
                 Form form = (Form)Activator.CreateInstance(type, propertyGrid);
 

@@ -224,13 +224,13 @@ namespace ObveZo.Screens
                 foreach (IPAddress iPAddress in networkIPs)
                 {
                     // Each adapter address is scanned in its own server call, passed as /b.
-                    string actBackupCmd = String.Format("/c {0} {1} {2} /b={3} /scan", DravitroComServerName, TimeoutString, RetriesString, iPAddress);
+                    string actScanCmd = String.Format("/c {0} {1} {2} /b={3} /scan", DravitroComServerName, TimeoutString, RetriesString, iPAddress);
 
                     /* List of detected devices Nad */
                     List<string> detectedDevices = new List<string>();
 
                     /* Call the DravitroComServer */
-                    string serverOut = DravitroComServerCommunicator.CallDravitroComServer(actualPath, actBackupCmd);
+                    string serverOut = DravitroComServerCommunicator.CallDravitroComServer(actualPath, actScanCmd);
                     // Output that is not XML leaves this adapter with no devices instead of ending
                     // the read.
                     try
@@ -254,14 +254,14 @@ namespace ObveZo.Screens
                     foreach (string Nad in detectedDevices)
                     {
                         DravitroDevice detectedDravitroDevice = new DravitroDevice { DravitroNAD = Nad, DravitroIP = iPAddress };
-                        bool AddNewDevice = false;
+                        bool AlreadyDetected = false;
                         // A NAD is kept with the first adapter that reported it. Later adapters
                         // reporting the same NAD are skipped, so the read goes through that first
                         // address.
                         foreach (DravitroDevice dravitroDevice in DetectedDravitroDevices)
                             if (dravitroDevice.DravitroNAD == detectedDravitroDevice.DravitroNAD)
-                                AddNewDevice = true;
-                        if (!AddNewDevice)
+                                AlreadyDetected = true;
+                        if (!AlreadyDetected)
                             DetectedDravitroDevices.Add(detectedDravitroDevice);
                     }
                 }
@@ -434,11 +434,11 @@ namespace ObveZo.Screens
                                     varNamesString.Remove(varNamesString.Length - 1, 1);
                                     varNamesString.Append("\"");
 
-                                    string actReadVarialeblesCmd = String.Format("/c {0} {1} {2} /b={3} {4}",
+                                    string actReadVariablesCmd = String.Format("/c {0} {1} {2} /b={3} {4}",
                                         DravitroComServerName, TimeoutString, RetriesString, dravitroDevice.DravitroIP, varNamesString);
 
                                     /* Call the DravitroComServer */
-                                    string serverVariableResponse = DravitroComServerCommunicator.CallDravitroComServer(actualPath, actReadVarialeblesCmd);
+                                    string serverVariableResponse = DravitroComServerCommunicator.CallDravitroComServer(actualPath, actReadVariablesCmd);
 
                                     /* Parse the XML output of the call */
                                     try
