@@ -30,7 +30,7 @@ namespace DraviTroWriteParameters.Helpers
                 {
                     foreach (UnicastIPAddressInformation uniIP in n.GetIPProperties().UnicastAddresses)
                     {
-                        if (uniIP.Address.AddressFamily == AddressFamily.InterNetwork && uniIP.Address.Equals(new IPAddress(new byte[] { 127, 0, 0, 1 })) == false)
+                        if (uniIP.Address.AddressFamily == AddressFamily.InterNetwork && uniIP.Address.Equals(IPAddress.Loopback) == false)
                         {
                             ipAddressList.Add(uniIP.Address);
                         }
@@ -92,7 +92,7 @@ namespace DraviTroWriteParameters.Helpers
 
             // argumentString goes to cmd.exe as it stands, so it must hold the shell switch as
             // well as the server command line.
-            process.StartInfo = new System.Diagnostics.ProcessStartInfo("cmd.exe")
+            process.StartInfo = new ProcessStartInfo("cmd.exe")
             {
                 WorkingDirectory = CurrentDirectory,
                 Arguments = argumentString,

@@ -361,7 +361,6 @@ namespace DraviTroWriteParameters.Screens
                                 // build segments
                                 List<string> tempParamNameSegment = new List<string>();
                                 List<string> tempParamValueSegment = new List<string>();
-                                i = 0;
                                 while (i < parameterName.Count)
                                 {
                                     // check if to big
@@ -401,8 +400,6 @@ namespace DraviTroWriteParameters.Screens
 
                                     i++;
                                 }
-
-                                bool errorOccured = false;
 
                                 // start iterating through segments
                                 double startProgress = progress;
@@ -682,7 +679,7 @@ namespace DraviTroWriteParameters.Screens
             DialogResult dialogResult = openFileDialogBackup.ShowDialog();
 
             //read the file and display it
-            if (dialogResult == DialogResult.OK && System.IO.File.Exists(openFileDialogBackup.FileName))
+            if (dialogResult == DialogResult.OK && File.Exists(openFileDialogBackup.FileName))
             {
                 textBoxFilePath.Text = openFileDialogBackup.FileName;
                 // Moves the caret to the end so the file name, rather than the start of a long

@@ -381,7 +381,6 @@ namespace ObveZo.Screens
                                 List<string> varNames = new List<string>();
 
                                 /* Segment the variable list */
-                                varIndex = 0;
                                 // Splits the names into chunks of at most Segmentation names and
                                 // under MaxCharacters characters, counting one extra per name for
                                 // its separator. With 200 and 8000, 450 short names give chunks of
