@@ -216,7 +216,6 @@ namespace ObveZo.Screens
                 LastReadError = "";
                 LastErrorAdditionalInfo = "";
                 ErrorData = null;
-                actProgress = 0;
                 bw.ReportProgress((int)actProgress, "Detecting available networks...");
                 List<IPAddress> networkIPs = AvailableNetworkAdaptersIP.GetNetworkAdaptersIP();
                 actProgress += 10;
@@ -552,13 +551,12 @@ namespace ObveZo.Screens
                 // and okBtn child names. If any of these is absent, the lookups return null or
                 // empty and the code throws.
                 string internalTypeName = "System.Windows.Forms.PropertyGridInternal.GridErrorDlg";
-                Type internalType = typeof(System.Windows.Forms.Form).Assembly.GetType(internalTypeName);
+                Type internalType = typeof(Form).Assembly.GetType(internalTypeName);
                 PropertyGrid propertyGrid = new PropertyGrid();
-                object instance = Activator.CreateInstance(internalType, new object[] { propertyGrid });
-                Form form = (Form)instance;
+                Form form = (Form)Activator.CreateInstance(internalType, propertyGrid);
                 form.Text = AppName;
-                internalType.GetProperty("Details").SetValue(instance, LastErrorAdditionalInfo + " " + Environment.NewLine + " " + String.Join(Environment.NewLine, ErrorData), null);
-                internalType.GetProperty("Message").SetValue(instance, "ObveZo encountered an error while reading!", null);
+                internalType.GetProperty("Details").SetValue(form, LastErrorAdditionalInfo + " " + Environment.NewLine + " " + String.Join(Environment.NewLine, ErrorData), null);
+                internalType.GetProperty("Message").SetValue(form, "ObveZo encountered an error while reading!", null);
 
                 // Partial "?" failures on an otherwise valid read ask the user to decide. Continue
                 // keeps ReadValid true and Cancel sets it false.
