@@ -183,7 +183,6 @@ namespace DraviTroWriteParameters.Screens
             this.btnSelectBackupFile.Enabled = false;
             this.textBoxFilePath.Enabled = false;
             this.pictureBoxInfo.Image = null;
-            this.progressBarRestore.Value = 0;
             this.labelProgressBarRestore.Text = "Detecting available networks...";
             // RunWorkerAsync throws InvalidOperationException if a previous write is still
             // running, so callers should wait for WriteEnded before calling again.
@@ -438,7 +437,7 @@ namespace DraviTroWriteParameters.Screens
                                     requestString.Append("\"");
 
                                     // set arguments
-                                    string executableArguments = string.Format("/c {0} {1} {2} /b={3} {4}", DravitroComServerName, timeoutString, retryString, device.DravitroIP, requestString.ToString());
+                                    string executableArguments = string.Format("/c {0} {1} {2} /b={3} {4}", DravitroComServerName, timeoutString, retryString, device.DravitroIP, requestString);
 
                                     // call comm server
                                     string serverResponse = DravitroComServerCommunicator.CallDravitroComServer(appLocation, executableArguments);
@@ -539,8 +538,6 @@ namespace DraviTroWriteParameters.Screens
                 {
                     bw.ReportProgress((int)progress, string.Format("Write c{0} done...",deviceNAD));
                 }
-
-                return;
             };
         }
 
